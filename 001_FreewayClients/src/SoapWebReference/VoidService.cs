@@ -1,0 +1,81 @@
+namespace Freeway.Clients.SoapWebReference {
+    using System.Xml.Serialization;
+[System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+[System.SerializableAttribute()]
+[System.Diagnostics.DebuggerStepThroughAttribute()]
+[System.ComponentModel.DesignerCategoryAttribute("code")]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://freeway.pellaren.com/")]
+[System.Xml.Serialization.XmlRootAttribute(Namespace="http://freeway.pellaren.com/")]
+public class VoidService {
+    
+    private System.Xml.XmlElement[] anyField;
+    
+    private string reasonField;
+    
+    private string offlineField;
+    
+    private string offlineCodeField;
+    
+    private string runField;
+    
+    [System.Xml.Serialization.XmlAnyElementAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+    public System.Xml.XmlElement[] Any {
+        get {
+            return this.anyField;
+        }
+        set {
+            this.anyField = value;
+        }
+    }
+    
+    public string reason
+    {
+        get
+        {
+            return this.reasonField;
+        }
+        set
+        {
+            this.reasonField = value;
+        }
+    }
+    
+    public string offline
+    {
+        get
+        {
+            return this.offlineField;
+        }
+        set
+        {
+            this.offlineField = value;
+        }
+    }
+    
+    public string offlineCode
+    {
+        get
+        {
+            return this.offlineCodeField;
+        }
+        set
+        {
+            this.offlineCodeField = value;
+        }
+    }
+    
+    [System.Xml.Serialization.XmlAttributeAttribute()]
+    public string run
+    {
+        get
+        {
+            return this.runField;
+        }
+        set
+        {
+            this.runField = value;
+        }
+    }
+}
+}
