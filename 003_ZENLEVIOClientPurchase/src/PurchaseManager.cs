@@ -161,7 +161,7 @@ namespace ZENLEVIO.Client.Purchase
 			Log("Begining online post purchase");
 			Log(req);
 
-            PurchaseCompleteEventArgs pcea = CreatePCEAandWriteOffline(req);
+            PurchaseCompleteEventArgs pcea = CreatePCEAandWriteOffline(req, false);
 			WebExecutePurchaseSync(pcea); //process right away since its online
 
 			return pcea;
@@ -172,11 +172,11 @@ namespace ZENLEVIO.Client.Purchase
             Log("Begining online purchase");
             Log(req);
 
-            PurchaseCompleteEventArgs pcea = CreatePCEAandWriteOffline(req);
+            PurchaseCompleteEventArgs pcea = CreatePCEAandWriteOffline(req, true);
             WebAuthorizePurchase(pcea); //process asyncronously
         }
 
-		private PurchaseCompleteEventArgs CreatePCEAandWriteOffline(IPurchaseRequest req)
+		private PurchaseCompleteEventArgs CreatePCEAandWriteOffline(IPurchaseRequest req, bool queued)
 		{
             PurchaseCompleteEventArgs pcea =
 				(req is VoidRequest) ? new VoidCompleteEventArgs() : new PurchaseCompleteEventArgs();
@@ -184,7 +184,8 @@ namespace ZENLEVIO.Client.Purchase
             pcea.Request = req;
             _tstore.writeOffline(pcea, true);
 
-            //record the transaction requests order
+            //record the order of the requests that AccountAuthorizeCompleted answers
+            if (queued)
             lock (_transReq)
             {
                 _transReq.Enqueue(req);
@@ -207,8 +208,8 @@ namespace ZENLEVIO.Client.Purchase
         private static void removeOldLogs()
         {
             string logdirectory = ConfigurationManager.AppSettings["purchaseLogDir"] ?? "log";
-            if (!logdirectory.EndsWith("\\"))
-                logdirectory += "\\";
+            if (!logdirectory.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                logdirectory += Path.DirectorySeparatorChar;
 
             //keep the newest 7 log files
             string [] logfiles = System.IO.Directory.GetFiles( logdirectory );

@@ -60,10 +60,10 @@ namespace ZENLEVIO.Client.Purchase
             // this path should be restricted to assure the user cannot simply delete files.
             get {
                 // Falls back to "offline", which is resolved against the current directory; the
-                // trailing backslash is added because callers concatenate the file name directly.
+                // trailing separator is added because callers concatenate the file name directly.
                 string path = (ConfigurationManager.AppSettings ["purchaseOfflineDir"] ?? "offline");
-                if (!path.EndsWith("\\")) 
-                    path += "\\";
+                if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) 
+                    path += Path.DirectorySeparatorChar;
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
                 return path;
@@ -221,7 +221,7 @@ namespace ZENLEVIO.Client.Purchase
                     try {
                         // Rename errors are ignored, so a file that cannot be moved keeps its name
                         // and is tried again on the next read.
-                        File.Move(fname, Path.GetDirectoryName(fname) + "\\ERROR-" + Path.GetFileName(fname));
+                        File.Move(fname, Path.Combine(Path.GetDirectoryName(fname), "ERROR-" + Path.GetFileName(fname)));
                     }
                     catch { }
                     
@@ -241,7 +241,7 @@ namespace ZENLEVIO.Client.Purchase
                 }
 
                 try {
-                    File.Move(fname, Path.GetDirectoryName(fname) + "\\ERROR-" + Path.GetFileName(fname));
+                    File.Move(fname, Path.Combine(Path.GetDirectoryName(fname), "ERROR-" + Path.GetFileName(fname)));
                 }
                 catch { }
                 
