@@ -239,7 +239,8 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 			_terminalNumberPadChar = head[0];
 
 			_terminalNumber = Convert.ToInt32(head.Substring(0,_terminalNumberLength));
-			_interfaceName = head.Substring(_terminalNumberLength).Trim();
+			// a 9700 header carries the retransmit flag before the interface name, as AddHeader writes it
+			_interfaceName = head.Substring(_terminalNumberLength + (format==ISLMessageFormat.Micros9700 ? 1 : 0)).Trim();
 		    
 			// text can be 0 length for messages which have nothing to send
 			if(_text.Length>2) // at least 2 chars for appseqno

@@ -954,7 +954,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 						r = new Micros4700InquireRequest(m);
 						break;
 					case MicrosMessageType.OutletCharge:
-						r = new Micros4700ChargeRequest(m);
+						r = new Micros9700ChargeRequest(m);
 						break;
 					default:
 						throw new InvalidOperationException(string.Format("Unknown message type {0} from POS", type));
