@@ -38,8 +38,8 @@ namespace PellaRenNetwork
 		static readonly XNamespace FreewayNs = "http://freeway.pellaren.com/";
 		static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
-		/// <summary>Card gateway amounts above this are referred for a voice authorization.</summary>
-		const decimal FloorLimit = 1000m;
+		/// <summary>Card gateway amounts (in cents) above this are referred for a voice authorization.</summary>
+		const decimal FloorLimit = 100000m;
 
 		static readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
 		static readonly Dictionary<int, Session> Sessions = new Dictionary<int, Session>();

@@ -99,12 +99,11 @@ namespace PosTerminal
 			int stx = reply.IndexOf(STX), etx = reply.LastIndexOf(ETX);
 			string body = reply.Substring(stx + 1, etx - stx - 1);
 			int fs = body.IndexOf(FS);
-			if (fs < 0 && body.Length > 3 && char.IsDigit(body[0]) && char.IsDigit(body[1]) && body.IndexOf('_') < 0)
-				return body.Substring(3).TrimEnd(FS).Split(FS);
 			if (fs < 0)
 				return new[] { body };
-			string data = body.Substring(fs + 1);
-			return data.Length < 3 ? new string[0] : data.Substring(3).TrimEnd(FS).Split(FS);
+			// CA-PMS replies start with "SS XX_RSP"; the others carry their fields after the first FS
+			string data = fs > 0 && body.Contains("_RSP") ? body : body.Substring(fs + 1);
+			return data.Substring(3).TrimEnd(FS).Split(FS);
 		}
 
 		public static int Main(string[] args)

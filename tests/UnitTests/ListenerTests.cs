@@ -62,10 +62,10 @@ namespace UnitTests
 			return Send(server, "9700", null, new[] { "V2_CHG_POSTING", "1," + rfid, amount }.Concat(more).ToArray());
 		}
 
-		internal static void WaitForBalance(string rfid, string expected)
+		internal static void WaitForBalance(string rfid, string expected, int tries = 100)
 		{
 			string text = null;
-			for (int i = 0; i < 100; i++)
+			for (int i = 0; i < tries; i++)
 			{
 				text = PurchaseManager.GetManager().GetBalance(new PurchaseRequest { Rfid = rfid, MerchantId = "M1", StoreKey = "K1" });
 				if (text == expected)
