@@ -116,6 +116,8 @@ namespace UnitTests
 					StandIn.Start();
 				}
 				ListenerTests.WaitForBalance("1007", "Balance $475.00", 400);
+				for (int i = 0; i < 50 && Directory.GetFiles(dir, "*.xml").Length > 0; i++)
+					Thread.Sleep(100);
 				Assert.DoesNotContain(Directory.GetFiles(dir, "*.xml"), f => File.ReadAllText(f).Contains("<Rfid>1007</Rfid>"));
 			}
 		}

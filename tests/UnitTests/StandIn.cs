@@ -40,6 +40,10 @@ namespace UnitTests
 			new ZENLEVIO.Client.Purchase.LegacyWeb.PellaRen().Dispose();
 			if (system != null)
 				field.SetValue(null, system);
+			// each run starts with an empty offline store
+			string offline = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "offline");
+			if (Directory.Exists(offline))
+				Directory.Delete(offline, true);
 			AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop();
 			AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop();
 		}
@@ -48,6 +52,9 @@ namespace UnitTests
 		{
 			if (_process != null && !_process.HasExited)
 				return;
+			if (_process == null)
+				// a stand-in left by an earlier, killed run holds old balances
+				Process.Start("pkill", "-f \"PellaRenNetwork.exe.* --port " + Port + "\"").WaitForExit();
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
 			string accounts = Path.Combine(dir, "test-accounts.txt");
 			File.WriteAllText(accounts, "1001|Alice Member|100.00|0\n1002|Bob Member|20.00|10\n1003|Carol Member|0.00|0\n1004|Dan Member|500.00|0\n1005|Eve Member|500.00|0\n1006|Fay Member|500.00|0\n1007|Gus Member|500.00|0\n");
