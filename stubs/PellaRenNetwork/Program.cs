@@ -157,7 +157,7 @@ namespace PellaRenNetwork
 
 		static string Child(XElement e, string name)
 		{
-			XElement c = e == null ? null : e.Elements().FirstOrDefault(x => x.Name.LocalName == name);
+			XElement c = ChildElement(e, name);
 			return c == null ? null : c.Value;
 		}
 
@@ -351,15 +351,14 @@ namespace PellaRenNetwork
 		static bool Expired(XElement card, string track2)
 		{
 			int month, year;
-			if (int.TryParse(Child(card, "expirationMonth"), out month) && int.TryParse(Child(card, "expirationYear"), out year)) { }
-			else if (track2 != null && track2.IndexOf('=') >= 0 && track2.Length >= track2.IndexOf('=') + 5)
+			int sep = track2 == null ? -1 : track2.IndexOf('=');
+			if (!int.TryParse(Child(card, "expirationMonth"), out month) || !int.TryParse(Child(card, "expirationYear"), out year))
 			{
-				string yymm = track2.Substring(track2.IndexOf('=') + 1, 4);
-				year = int.Parse(yymm.Substring(0, 2), Inv);
-				month = int.Parse(yymm.Substring(2, 2), Inv);
+				if (sep < 0 || track2.Length < sep + 5)
+					return false;
+				year = int.Parse(track2.Substring(sep + 1, 2), Inv);
+				month = int.Parse(track2.Substring(sep + 3, 2), Inv);
 			}
-			else
-				return false;
 			if (year < 100) year += 2000;
 			DateTime now = DateTime.Now;
 			return year < now.Year || (year == now.Year && month < now.Month);
