@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using ZENLEVIO.Client.Purchase;
+using ZENLEVIO.Interfaces;
 using ZENLEVIO.IO.POS.Micros9700_3;
 using Xunit;
 using Terminal = PosTerminal.Program;
@@ -161,6 +163,40 @@ namespace UnitTests
 				Assert.Equal("APPROVED", reply[1]);
 				// the same frame again with the retransmit flag: the cached reply, nothing charged twice
 				Assert.Equal(reply, Send(server, "9700", 42, true, null, "V2_CHG_POSTING", "1,6", "1.00", "92"));
+			}
+		}
+
+		[Fact]
+		public void AlohaRfidAndStoreCentreSettings()
+		{
+			var posted = new List<IPurchaseRequest>();
+			TransactionCompleteEventHandler seen = (s, e) => { lock (posted) posted.Add(e.Request); };
+			PurchaseManager.GetManager().TransactionComplete += seen;
+			try
+			{
+				using (var server = Start(c => c.RfidMode = RfidMode.Aloha))
+				{
+					// prefix digit 1 is e005, then 00000 00000 04097 as four hex digits each
+					string[] reply = Charge(server, "1000000000004097", "10.00", "96", "", "", "7");
+					Assert.Equal(new[] { "APPROVED", "90.00" }, reply.Skip(1).Take(2));
+					reply = Charge(server, "1000000000004097", "5.00", "97", "", "", "8");
+					Assert.Equal(new[] { "APPROVED", "85.00" }, reply.Skip(1).Take(2));
+
+					reply = Charge(server, "9000000000004097", "5.00", "98");
+					Assert.Equal(new[] { "DECLINED", "0.00", "BAD READ" }, reply.Skip(1).Take(3));
+				}
+				for (int i = 0; i < 50 && posted.Count < 2; i++)
+					Thread.Sleep(100);
+				lock (posted)
+				{
+					// revenue centre 7 has its own keys; centre 8 has none and takes the plain ones
+					Assert.Equal(new[] { "e005000000001001|M7|K7", "e005000000001001|M1|K1" },
+						posted.Select(r => r.Rfid + "|" + r.MerchantId + "|" + r.StoreKey));
+				}
+			}
+			finally
+			{
+				PurchaseManager.GetManager().TransactionComplete -= seen;
 			}
 		}
 	}
