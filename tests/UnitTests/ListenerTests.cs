@@ -159,10 +159,11 @@ namespace UnitTests
 				string[] reply = Send(server, "9700", null, "V2_INQ", "1,3", "0.00");
 				Assert.Equal(new[] { "APPROVED", "0.00" }, reply.Skip(1).Take(2));
 
-				reply = Send(server, "9700", 42, false, null, "V2_CHG_POSTING", "1,6", "1.00", "92");
+				reply = Send(server, "9700", 42, false, null, "V2_CHG_POSTING", "1,8", "1.00", "92");
 				Assert.Equal("APPROVED", reply[1]);
 				// the same frame again with the retransmit flag: the cached reply, nothing charged twice
-				Assert.Equal(reply, Send(server, "9700", 42, true, null, "V2_CHG_POSTING", "1,6", "1.00", "92"));
+				Assert.Equal(reply, Send(server, "9700", 42, true, null, "V2_CHG_POSTING", "1,8", "1.00", "92"));
+				WaitForBalance("1008", "Balance $499.00");
 			}
 		}
 

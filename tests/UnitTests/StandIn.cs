@@ -57,7 +57,7 @@ namespace UnitTests
 				Process.Start("pkill", "-f \"PellaRenNetwork.exe.* --port " + Port + "\"").WaitForExit();
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
 			string accounts = Path.Combine(dir, "test-accounts.txt");
-			File.WriteAllText(accounts, "1001|Alice Member|100.00|0\n1002|Bob Member|20.00|10\n1003|Carol Member|0.00|0\n1004|Dan Member|500.00|0\n1005|Eve Member|500.00|0\n1006|Fay Member|500.00|0\n1007|Gus Member|500.00|0\nvcp:5001|Voucher 5001|25.00|0\ne005000000001001|Aloha Member|100.00|0\n");
+			File.WriteAllText(accounts, "1001|Alice Member|100.00|0\n1002|Bob Member|20.00|10\n1003|Carol Member|0.00|0\n1004|Dan Member|500.00|0\n1005|Eve Member|500.00|0\n1006|Fay Member|500.00|0\n1007|Gus Member|500.00|0\n1008|Hal Member|500.00|0\nvcp:5001|Voucher 5001|25.00|0\ne005000000001001|Aloha Member|100.00|0\n");
 			_process = Process.Start(new ProcessStartInfo("mono",
 				string.Format("\"{0}\" --port {1} --accounts \"{2}\"", Path.Combine(dir, "PellaRenNetwork.exe"), Port, accounts))
 			{ UseShellExecute = false, RedirectStandardOutput = true });
