@@ -71,8 +71,9 @@ namespace ZENLEVIO.IO.POS
                 _pm.TransactionComplete -= _pm_TransactionComplete;
                 _pm = null;
             }
-            // _log is set only by Start, so calling Stop before Start throws here.
-            _log.Close();
+            // _log is set only by Start, so there is none to close before Start.
+            if (_log != null)
+                _log.Close();
 
             _running = false;
         }
