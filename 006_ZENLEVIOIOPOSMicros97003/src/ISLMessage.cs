@@ -196,7 +196,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 else
                 {
                     crc += pkt[i];
-                    if (pkt[i] == 4)
+                    if (pkt[i] == 3)
                     {
                         wantEOT = true;
                         break;
@@ -262,6 +262,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             sb.Append(Environment.NewLine);
             sb.Append(RetransmitFlag);
             sb.Append(Environment.NewLine);
+            if (ApplicationData != null)
             foreach (string s in ApplicationData)
             {
                 sb.Append(s);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -42,7 +43,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 	        1,32,48,32,32,32,32,32,32,32,32,32,32,32,32,32,32,32,32,32,3,4
         };
 
-        Dictionary<int,ISLMessage> _cache;
+        ConcurrentDictionary<int,ISLMessage> _cache;
         int _transactionId;
 
         private ISLMessage creditFund(ISLMessage m, string dest)
@@ -55,7 +56,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 NodeId = Int32.Parse( nodeIdRfid[0] ),
                 Offline = false,
                 Rfid = nodeIdRfid[1],
-                TransactionId = _transactionId++,
+                TransactionId = Interlocked.Increment(ref _transactionId) - 1,
             };
             var res = _fund.CCFundAccount(
                 fr, new[] { m.ApplicationData[2], m.ApplicationData[3] });
@@ -91,7 +92,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 NodeId = Int32.Parse( nodeIdRfid[0] ),
                 Offline = false,
                 Rfid = nodeIdRfid[1],
-                TransactionId = _transactionId++,
+                TransactionId = Interlocked.Increment(ref _transactionId) - 1,
             };
             var res = _fund.FundAccount(fr);
 
@@ -126,7 +127,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 NodeId = Int32.Parse(nodeIdRfid[0]),
                 Offline = false,
                 Rfid = nodeIdRfid[1],
-                TransactionId = _transactionId++
+                TransactionId = Interlocked.Increment(ref _transactionId) - 1
             };
             IPurchaseResult res = SubmitInquire(req);
 
@@ -231,7 +232,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 catch (Exception ex)
                 {
                     PurchaseManager.Log("Exception during Submit: {0}", ex);
-                    res = null;
+                    res = new PurchaseCompleteEventArgs { Request = pr };
                 }
                 PurchaseManager.Log("Returned from submit");
                 if (!res.Approved && res.Message != null && res.Message.ToUpper().Contains("INSUFFICIENT BALANCE") && res.AccountBalance > 0)
@@ -498,7 +499,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         {
             PurchaseManager.Log("{0} - starting", Name);
             if (_running) Stop();
-            _cache = new Dictionary<int, ISLMessage>();
+            _cache = new ConcurrentDictionary<int, ISLMessage>();
             base.Start();
 
             _shutdown = false;

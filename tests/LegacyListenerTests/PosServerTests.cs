@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using UnitTests;
@@ -50,7 +51,11 @@ namespace LegacyListenerTests
 		static string[] Send(int seq, bool retransmit, string head, params string[] fields)
 		{
 			byte[] frame = Terminal.BuildFrame("3700", 1, "POS", seq, retransmit, head, fields);
-			return Terminal.Fields(Terminal.Exchange("127.0.0.1", Host.Port, frame, 20000));
+			string reply = Terminal.Exchange("127.0.0.1", Host.Port, frame, 20000);
+			// every reply's checksum: the sum of the bytes after SOH up to and including ETX
+			int soh = reply.IndexOf('\u0001'), etx = reply.LastIndexOf('\u0003');
+			Assert.Equal((reply.Substring(soh + 1, etx - soh).Sum(c => (int)c) & 0xffff).ToString("X4"), reply.Substring(etx + 1, 4));
+			return Terminal.Fields(reply);
 		}
 
 		static string Balance(string rfid)
@@ -92,6 +97,23 @@ namespace LegacyListenerTests
 			for (int i = 0; i < 50 && Balance("1004") != "470.00"; i++)
 				Thread.Sleep(100);
 			Assert.Equal(new[] { "INQ", "APPROVED", "470.00" }, Send(null, "INQ", "1,1004", "0.00").Take(3));
+
+			// with the server down the posting is stored offline and still acknowledged
+			session = int.Parse(Send(null, "PRE_AUTH", "1,1007", "5.00", "91")[5]);
+			StandIn.Stop();
+			string offline = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "offline");
+			try
+			{
+				Assert.Equal(new[] { "CHG_POSTING", "ACK" }, Send(null, "CHG_POSTING", "1,1007", "5.00", "91", session.ToString()).Take(2));
+				Assert.Contains(Directory.GetFiles(offline, "*.xml"), f => File.ReadAllText(f).Contains("<Rfid>1007</Rfid>"));
+			}
+			finally
+			{
+				// its session ends with this stand-in, so the stored posting goes too
+				foreach (string f in Directory.GetFiles(offline, "*.xml"))
+					if (File.ReadAllText(f).Contains("<Rfid>1007</Rfid>"))
+						File.Delete(f);
+			}
 		}
 
 		[Fact]
