@@ -460,6 +460,7 @@ namespace ZENLEVIO.Client.Purchase
                 if (_useLegacy)
                 {
                     LegacyWeb.PellaRen api = new LegacyWeb.PellaRen();
+                    api.Timeout = Convert.ToInt32(TimeSpan.Parse(pcea.Request.Timeout).TotalMilliseconds);
 
                     LegacyWeb.AccountLookupRequest lookupRequest = new LegacyWeb.AccountLookupRequest();
                     lookupRequest.RequestDetails = new LegacyWeb.AccountLookupRequestRequestDetails();
@@ -567,7 +568,14 @@ namespace ZENLEVIO.Client.Purchase
 				Console.WriteLine("Unforeseen exception during AccountPost() call: {0}", ex);
 				acea = new LegacyWeb.AccountPostCompletedEventArgs(null, ex, false, args[2]);
 			}
-			AccountPostCompleted(this, acea);
+			try
+			{
+				AccountPostCompleted(this, acea);
+			}
+			catch (Exception)
+			{
+				//already logged and stored offline; nothing on this thread would catch it
+			}
 		}
 
 		void asyncExecutePurchase(LegacyWeb.PellaRen webP, LegacyWeb.AccountPostRequest apr,
@@ -893,7 +901,7 @@ namespace ZENLEVIO.Client.Purchase
 			LegacyWeb.AccountVoidCompletedEventArgs avea;
 			try
 			{
-				object o = ((LegacyWeb.PellaRen)args[0]).AccountPost(apr);
+				object o = ((LegacyWeb.PellaRen)args[0]).AccountVoid(apr);
 				avea = new LegacyWeb.AccountVoidCompletedEventArgs( new object[] { o }, null, false, args[2]);
 			}
 			catch (System.Net.WebException wex)

@@ -95,10 +95,15 @@ namespace UnitTests
 				Assert.Equal(new[] { "V2_CHG_POSTING", "APPROVED", "490.00" }, reply.Take(3));
 				WaitForBalance("1004", "Balance $490.00");
 
-				// a negative amount is a void: the money goes back
+				// a negative amount is a void: the money goes back, through the server's void
+				Func<int> voids = () => { lock (StandIn.Output) return StandIn.Output.Count(l => l.StartsWith("AccountVoid ->")); };
+				int voidsBefore = voids();
 				reply = Charge(server, "1004", "-10.00", "78");
 				Assert.Equal("APPROVED", reply[1]);
 				WaitForBalance("1004", "Balance $500.00");
+				for (int i = 0; i < 50 && voids() == voidsBefore; i++)
+					Thread.Sleep(100);
+				Assert.Equal(voidsBefore + 1, voids());
 
 				// the 3700 format carries the same fields after its text head
 				reply = Send(server, "3700", " 2", "V2_CHG_POSTING", "1,1004", "5.00", "79");

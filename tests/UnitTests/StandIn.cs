@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
 using System.Reflection;
@@ -24,6 +25,8 @@ namespace UnitTests
 	{
 		public static readonly int Port = new Uri(ConfigurationManager.AppSettings["fpUrl"]).Port;
 		static Process _process;
+		/// <summary>What the stand-ins printed, e.g. "AccountVoid -> ..." for each request.</summary>
+		public static readonly List<string> Output = new List<string>();
 
 		/// <summary>
 		/// Under Mono the first web-service proxy installs System.Web's configuration system, which
@@ -61,7 +64,7 @@ namespace UnitTests
 			_process = Process.Start(new ProcessStartInfo("mono",
 				string.Format("\"{0}\" --port {1} --accounts \"{2}\"", Path.Combine(dir, "PellaRenNetwork.exe"), Port, accounts))
 			{ UseShellExecute = false, RedirectStandardOutput = true });
-			_process.OutputDataReceived += (s, e) => { };
+			_process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (Output) Output.Add(e.Data); };
 			_process.BeginOutputReadLine();
 			WaitForPort(Port);
 		}
