@@ -76,9 +76,8 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 throw new ArgumentNullException("msg");
             m = msg;
 
-            // At least a header is required. Fields 5 and 7 are read below, so a message with
-            // fewer than eight fields throws IndexOutOfRangeException here.
-            if (msg.ApplicationData == null || msg.ApplicationData.Length < 1)
+            // Fields 5 and 7 are read below, so at least eight fields are required.
+            if (msg.ApplicationData == null || msg.ApplicationData.Length < 8)
             {
                 throw new InvalidOperationException("Too few parameters for BX_REQ message");
             }

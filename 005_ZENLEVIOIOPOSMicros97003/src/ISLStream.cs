@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Threading;
@@ -20,7 +21,10 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         public const byte ACK = 0x06;
 
         byte[] msgbuf = new byte[512];
-        ISLMessageEventArgs lastRdrEvent = null;
+        // messages completed by the reader, oldest first; one read may complete several
+        Queue<ISLMessage> received = new Queue<ISLMessage>();
+        // a read left outstanding by a timeout or abort; the next GetMessage waits on it
+        IAsyncResult pendingRead = null;
         string remoteHost;
         bool _sendacks;
         Stream _stream;
@@ -89,11 +93,10 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         /// <returns></returns>
         public ISLMessage GetMessage(WaitHandle abortSignal)
         {
-            // Cleared so a message completed by an earlier call is not returned again.
-            lastRdrEvent = null;
-            while (true)
+            while (received.Count == 0)
             {
-                IAsyncResult ar = _stream.BeginRead(msgbuf, 0, msgbuf.Length, null, this);
+                IAsyncResult ar = pendingRead ?? _stream.BeginRead(msgbuf, 0, msgbuf.Length, null, this);
+                pendingRead = ar;
                 WaitHandle[] waitHandles;
                 if (abortSignal != null)
                 {
@@ -118,30 +121,29 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                     //shutdown instead of data available
                     return null;
                 }
+                pendingRead = null;
                 // A zero-byte read means the stream has ended.
                 int inBytes = _stream.EndRead(ar);
                 if (inBytes == 0)
                 {
                     return null;
                 }
+                // The reader raises its events synchronously inside PumpData, so each message
+                // this read completed is queued here.
                 rdr.PumpData(msgbuf, 0, inBytes);
-                // The reader raises its event synchronously inside PumpData, so lastRdrEvent is
-                // already set here.
-                if (lastRdrEvent != null && lastRdrEvent.EventType == ISLMessageEventType.NewMessage)
-                {
-                    var msg = lastRdrEvent.Message;
-                    msg.SourceStream = this;
-                    if (msg.Format == ISLMessageFormat.Micros3700)
-                        //NB: This may not be appropriate for all messages
-                        SendAck();
-                    return msg;
-                }
             }
+            var msg = received.Dequeue();
+            msg.SourceStream = this;
+            if (msg.Format == ISLMessageFormat.Micros3700)
+                //NB: This may not be appropriate for all messages
+                SendAck();
+            return msg;
         }
 
         void rdr_EventReceived(object sender, ISLMessageEventArgs e)
         {
-            lastRdrEvent = e;
+            if (e.EventType == ISLMessageEventType.NewMessage)
+                received.Enqueue(e.Message);
         }
 
         /// <summary>

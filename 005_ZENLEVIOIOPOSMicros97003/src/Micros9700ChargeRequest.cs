@@ -51,9 +51,9 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         {
             get
             {
-                // Parsed on each read with the current culture; a missing or non-numeric amount
-                // field throws rather than yielding zero.
-                return decimal.Parse(m.ApplicationData[AmountIdx], System.Globalization.NumberStyles.Number);
+                // Parsed on each read with the POS's period decimal, whatever the machine's culture;
+                // a missing or non-numeric amount field throws rather than yielding zero.
+                return decimal.Parse(m.ApplicationData[AmountIdx], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 

@@ -365,7 +365,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 			if (_fwconfig == null)
 			{
 				FreewayConfiguration config = new FreewayConfiguration();
-				config.SendToEnvironment = FreewayEnvironment.Test;
+				config.SendToEnvironment = FreewayEnvironment.Production;
 				if (Config.IsSettingDefined("ccUrl"))
 					config.ServerUrl = Config.GetStringSetting("ccUrl");
 
@@ -783,10 +783,12 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 				if (r.AuthStatus == CardAuthStatus.Declined && reply.reasonCode == "201")
 				{
 					r.AuthStatus = CardAuthStatus.ManualRequired;
-					r.Message = reply.ccAuthReply.processorResponseMessage;
+					if (reply.ccAuthReply != null)
+						r.Message = reply.ccAuthReply.processorResponseMessage;
 				}
 				
-				r.ApprovalCode = reply.ccAuthReply.authorizationCode;
+				if (reply.ccAuthReply != null)
+					r.ApprovalCode = reply.ccAuthReply.authorizationCode;
 
 				if (String.IsNullOrEmpty(r.Message))
 				{

@@ -137,7 +137,9 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 
 						if (ShuntMode)
 						{
-                            new Thread(new ThreadStart(() => processThreadMessage(m)))
+                            // the handler keeps its own message; m is reassigned by the next read
+                            ISLMessage msg = m;
+                            new Thread(new ThreadStart(() => processThreadMessage(msg)))
                             {
                                 IsBackground = true,
                                 Name = "ISL Request Handler"

@@ -388,6 +388,11 @@ namespace PellaRenNetwork
 			bool capture = Attr(ChildElement(req, "ccCaptureService"), "run") == "true";
 			bool credit = Attr(ChildElement(req, "ccCreditService"), "run") == "true";
 
+			if (string.IsNullOrEmpty(number))
+				// no card at all: refused before any service runs, so no reply blocks
+				return new object[] { new XElement("requestID", Guid.NewGuid().ToString("N")),
+					new XElement("decision", "REJECT"), new XElement("reasonCode", "101") };
+
 			string reason, message;
 			if (!Luhn(number)) { reason = "231"; message = "INVALID ACCOUNT NUMBER"; }
 			else if (Expired(card, track2)) { reason = "202"; message = "EXPIRED CARD"; }

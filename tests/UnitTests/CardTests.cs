@@ -49,6 +49,8 @@ namespace UnitTests
 				Assert.NotEmpty(reply[2]);
 				Assert.Equal("3", Auth(server, "4111111111111111", "250000")[1]);
 				Assert.Equal("2", Auth(server, "4111111111111112", "2500")[1]);
+				// a refusal without the auth reply block keeps the gateway's own decline
+				Assert.Equal(new[] { "2", "", "F101 REJECT" }, Auth(server, "", "2500").Skip(1));
 			}
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -109,6 +110,18 @@ namespace UnitTests
 				reply = Send(server, "3700", " 2", "V2_CHG_POSTING", "1,1004", "5.00", "79");
 				Assert.Equal(new[] { "V2_CHG_POSTING", "APPROVED", "495.00" }, reply.Take(3));
 				WaitForBalance("1004", "Balance $495.00");
+
+				// the POS's period decimal on a machine whose culture writes a decimal comma
+				CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+				try
+				{
+					Assert.Equal("APPROVED", Charge(server, "1004", "2.50", "82")[1]);
+				}
+				finally
+				{
+					CultureInfo.DefaultThreadCurrentCulture = null;
+				}
+				WaitForBalance("1004", "Balance $492.50");
 			}
 		}
 
@@ -147,6 +160,24 @@ namespace UnitTests
 				// the queue of pending charges is not blocked by the posting
 				reply = Charge(server, "1005", "20.00", "91");
 				Assert.Equal(new[] { "APPROVED", "450.00" }, reply.Skip(1).Take(2));
+			}
+		}
+
+		[Fact]
+		public void ShuntModeAnswersEachBackToBackMessageOnce()
+		{
+			using (var server = Start(c => c.ShuntMode = true))
+			using (var tcp = new TcpClient("127.0.0.1", Port(server)))
+			{
+				tcp.ReceiveTimeout = 5000;
+				NetworkStream stream = tcp.GetStream();
+				// three frames in one write, so one read completes them all
+				byte[] frames = new[] { 11, 12, 13 }.SelectMany(seq =>
+					Terminal.BuildFrame("9700", 1, "POS", seq, false, null, new[] { "V2_INQ", "1,1001", "0.00" })).ToArray();
+				stream.Write(frames, 0, frames.Length);
+				var seqs = Enumerable.Range(0, 3).Select(i => Terminal.Exchange(stream, new byte[0]))
+					.Select(reply => reply.Substring(reply.IndexOf('\u001c') + 1, 2));
+				Assert.Equal(new[] { "11", "12", "13" }, seqs.OrderBy(seq => seq));
 			}
 		}
 
