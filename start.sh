@@ -6,4 +6,4 @@ mono stubs/PellaRenNetwork/bin/Debug/net48/PellaRenNetwork.exe &
 standin=$!
 trap 'kill $standin 2>/dev/null' EXIT
 sleep 1
-cd 007_Micros9700v3Svc/bin/Debug/net48 && mono Micros9700v3Svc.exe -d
+cd Micros9700v3Svc/bin/Debug/net48 && mono Micros9700v3Svc.exe -d

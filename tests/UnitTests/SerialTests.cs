@@ -22,7 +22,7 @@ namespace UnitTests
 			// the service's own build output: <root>/tests/UnitTests/bin/<Configuration>/net48/
 			string testDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
 			string configuration = Path.GetFileName(Path.GetDirectoryName(testDir));
-			string serviceDir = Path.GetFullPath(Path.Combine(testDir, "../../../../../007_Micros9700v3Svc/bin", configuration, "net48"));
+			string serviceDir = Path.GetFullPath(Path.Combine(testDir, "../../../../../Micros9700v3Svc/bin", configuration, "net48"));
 			string dir = Path.Combine(Path.GetTempPath(), "serial-test-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			foreach (string file in Directory.GetFiles(serviceDir))
