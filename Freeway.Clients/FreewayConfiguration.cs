@@ -281,7 +281,7 @@ namespace Freeway.Clients
 		internal string GetEffectiveServerUrl() =>
 			ServerUrl ?? (SendToEnvironmentSet ?
 				(SendToEnvironment == FreewayEnvironment.Production ? PROD_URL : TEST_URL) :
-				(string)null);
+				null);
 
 		/// <summary>
 		/// For normal use it is not necessary to create a cloned configuration
