@@ -119,8 +119,7 @@ namespace ZENLEVIO.Client.Purchase {
         /// constructor, which is why the name is overwritten from the real path after loading.
         /// </summary>
         public PurchaseCompleteEventArgs() {
-            Guid g = Guid.NewGuid();
-            OfflineFileName = String.Format("{0}.xml", g);
+            OfflineFileName = String.Format("{0}.xml", Guid.NewGuid());
         }
 
         public bool QualifiesForDiscount {

@@ -253,7 +253,7 @@ namespace ZENLEVIO.Client.Purchase
 			string logPath = Path.Combine( logdirectory, String.Format("{0:yyyy-MM-dd}.log",now) );
 			LogToFile(logPath, sLine);
 			
-			if( (int)eventType <= (int)TraceEventType.Warning) //critical, error, warning
+			if( eventType <= TraceEventType.Warning) //critical, error, warning
 			{
 				string logpath2 = Path.Combine( logdirectory, String.Format("{0:yyyy-MM-dd}-ERROR.log",now));
 				LogToFile(logpath2, sLine);
@@ -414,10 +414,6 @@ namespace ZENLEVIO.Client.Purchase
 
 		void WebAuthorizePurchase(PurchaseCompleteEventArgs pcea)
 		{
-			Object[] o = new Object[2];
-			o[1] = pcea;
-
-
 			//LegacyWeb
 			if (_useLegacy)
 			{
@@ -441,8 +437,6 @@ namespace ZENLEVIO.Client.Purchase
 				api.Url = GetPellarenUrl();
                 Log("using url: {0}", api.Url);
 				asyncAuthorizePurchase(api, lookupRequest, pcea );
-
-				o[0]=api;
 			}
 			else
 			{
@@ -588,7 +582,7 @@ namespace ZENLEVIO.Client.Purchase
 		void asyncExecuteVoid(LegacyWeb.PellaRen webP, LegacyWeb.AccountPostRequest apr,
 			PurchaseCompleteEventArgs pcea)
 		{
-			Thread th = new Thread(new ParameterizedThreadStart(new WaitCallback(VoidThreadProc).Invoke));
+			Thread th = new Thread(new ParameterizedThreadStart(VoidThreadProc));
 			th.Start(new Object[] { webP, apr, pcea });
 		}
 
