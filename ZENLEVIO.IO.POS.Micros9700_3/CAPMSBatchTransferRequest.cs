@@ -86,8 +86,8 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             // keeps the original values for processing.
             var sanitReply = msg.CreateReply(true);
             var applData = (string[])msg.ApplicationData.Clone();
-            applData[5] = CAPMSUtil.SanitizeTrackData(applData[5]);
-            applData[7] = CAPMSUtil.SanitizeCardNumber(applData[7]);
+            applData[Track2Idx] = CAPMSUtil.SanitizeTrackData(applData[Track2Idx]);
+            applData[CardNumberIdx] = CAPMSUtil.SanitizeCardNumber(applData[CardNumberIdx]);
             sanitReply.ApplicationData = applData;
 
             // store 'msg' as msg.SanitizedVersion. This will be used by PosServerBase when  

@@ -204,7 +204,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         public static string GetControlName(char c)
         {
             if (c < 32)
-                return ControlNames[(int)c];
+                return ControlNames[c];
             else if (c == 127)
                 return "DEL";
             else
@@ -235,7 +235,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 char ch = (char)msgdata[i];
                 if (ch < 32)
                 {
-                    sb.Append('|').Append(ControlNames[(int)ch]).Append('|');
+                    sb.Append('|').Append(ControlNames[ch]).Append('|');
                 }
                 else if (ch == '|')
                 {

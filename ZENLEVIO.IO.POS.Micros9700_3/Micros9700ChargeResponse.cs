@@ -113,7 +113,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             }
             else
             {
-                var applicationData = new string[6];
+                var applicationData = new string[Reply_Count];
 
                 applicationData[Reply_HeaderIdx] = _origHeader;
 

@@ -607,7 +607,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 				resp.AuthStatus = CardAuthStatus.ManualRequired;
 			}
 
-			int l = (int)c2 - '0';
+			int l = c2 - '0';
 			char[] ap = new char[l];
 			string ac;
 			if (c3 == '0')
@@ -855,7 +855,6 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 			}
 
 			IMicrosChargeResponse resp;
-			ISLMessage reply;
 
 			switch (type)
 			{
@@ -879,8 +878,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 					return null; // unsupported
 			}
 
-			reply = resp.BuildRawMessage(Config);
-			return reply;
+			return resp.BuildRawMessage(Config);
 		}
 
 		private IMicrosChargeResponse preauth(IMicrosChargeRequest m, string dest)

@@ -122,7 +122,6 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 				ISLStream s = new ISLStream(stream);
 				s.RemoteHost = remote;
 				s.SendAcks = SendAcks;
-				ISLMessageReader r = new ISLMessageReader();
 				try
 				{
 					while(!ShutdownRequested)

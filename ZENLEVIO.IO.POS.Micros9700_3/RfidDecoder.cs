@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 
 namespace ZENLEVIO.IO.POS.Micros9700_3 {
-     public class RfidDecoder : Object
+     public class RfidDecoder
     {
         private const string HexMapLower = "0123456789abcdef";
         private static readonly string[] RfidPrefixTable = { "6005", "e005", "e007", "e012", "ffff" };
@@ -26,7 +26,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3 {
 		        // Each of three 5-digit decimal groups becomes 4 hex digits, e.g. "65535" gives
 		        // "ffff"; a non-digit group throws rather than returning null.
 		        int val = int.Parse(s.Substring(1 + 5 * i, 5));
-		        buf.Append((val).ToString("x4"));
+		        buf.Append(val.ToString("x4"));
 		    }
 		
 		    return buf.ToString();
