@@ -215,17 +215,14 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         public byte[] Packet()
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(' ');
-            sb[0] = '\u0001';
+            sb.Append('\u0001');
             sb.Append(_POSUWSNumber.ToString("00"));
             sb.Append(_interfaceName.PadRight(16).Substring(0, 16));
-            sb.Append(' ');
-            sb[sb.Length - 1] = '\u0002';
+            sb.Append('\u0002');
             if (TextHead.Length > 0) sb.Append(TextHead);
             if (_applicationData != null && _applicationData.Length > 0)
             {
-                sb.Append(' ');
-                sb[sb.Length - 1] = '\u001C';
+                sb.Append('\u001C');
             }
             sb.Append(_appSeqNumber.ToString("00"));
             if (_retransmitFlag) sb.Append('R');
@@ -235,16 +232,13 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 for (int i = 0; i < _applicationData.Length - 1; ++i)
                 {
                     sb.Append(_applicationData[i]);
-                    sb.Append(' ');
-                    sb[sb.Length - 1] = '\u001C';
+                    sb.Append('\u001C');
                 }
                 if (_applicationData.Length > 0) sb.Append(_applicationData[_applicationData.Length - 1]);
             }
-            sb.Append(' ');
-            sb[sb.Length - 1] = '\u0003';
+            sb.Append('\u0003');
             sb.Append("    ");
-            sb.Append(' ');
-            sb[sb.Length - 1] = '\u0004';
+            sb.Append('\u0004');
             byte[] pkt = Encoding.ASCII.GetBytes(sb.ToString());
             crc(pkt);
             return pkt;

@@ -63,7 +63,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             var rs = new ISLMessage
             {
                 ApplicationData = new[]{
-					m.ApplicationData[0],
+					m.ApplicationData[RequestTypeIdx],
 					res.Approved ? "APPROVED" : "DECLINED",
 					res.AccountBalance.ToString("##0.00"),
 					res.Message ?? "Call PellaRen",
@@ -83,11 +83,11 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 
         private ISLMessage cashFund(ISLMessage m, string dest)
         {
-            string[] nodeIdRfid = m.ApplicationData[1].Split(',');
+            string[] nodeIdRfid = m.ApplicationData[NodeIdRfidIdx].Split(',');
             if( nodeIdRfid.Length != 2 ) throw new ArgumentException("did not get <nodeid>,<rfid> from pos!");
             var fr = new FundRequest
             {
-                Amount = decimal.Parse(m.ApplicationData[2]),
+                Amount = decimal.Parse(m.ApplicationData[AmountIdx]),
                 NodeId = Int32.Parse( nodeIdRfid[0] ),
                 Offline = false,
                 Rfid = nodeIdRfid[1],
@@ -98,7 +98,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             var rs = new ISLMessage
             {
                 ApplicationData = new[]{
-					m.ApplicationData[0],
+					m.ApplicationData[RequestTypeIdx],
 					res.Approved ? "APPROVED" : "DECLINED",
 					res.AccountBalance.ToString("##0.00"),
 					res.Message ?? "Call PellaRen",
@@ -139,7 +139,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             else approvedString = "DECLINED";
 
             resp.ApplicationData = new[]{
-				m.ApplicationData[0],
+				m.ApplicationData[RequestTypeIdx],
 				approvedString,
 				res.AccountBalance.ToString("##0.00"),
 				res.Message ?? "Call PellaRen",
@@ -169,14 +169,14 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 nodeId = nodeIdRfid[0];
                 rfid = nodeIdRfid[1];
             }
-            else if (m.ApplicationData.Length > 6)
+            else if (m.ApplicationData.Length > VoucherNumberIdx)
             {
                 string termNodeIdKey = "Terminal" + m.ApplicationData[TerminalIdIdx] + "Node";
                 nodeId = ConfigurationManager.AppSettings[termNodeIdKey];
                 if (nodeId == null)
                 {
                     resp.ApplicationData = new[]{
-						    m.ApplicationData[0],
+						    m.ApplicationData[RequestTypeIdx],
 						    "DECLINED",
 						    decimal.Zero.ToString("##0.00"),
 						    termNodeIdKey +" not configured!",
@@ -196,7 +196,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             if (nodeId != null)
             {
                 PurchaseRequest pr;
-                if (m.ApplicationData[2].EndsWith("-"))
+                if (m.ApplicationData[AmountIdx].EndsWith("-"))
                 {
                     pr = new VoidRequest();
                 }
@@ -206,11 +206,11 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 pr.Offline = false;
                 pr.Rfid = rfid;
                 bool isPreauthorized = false;
-                if (m.ApplicationData.Length > 3)
+                if (m.ApplicationData.Length > CheckNumberIdx)
                 {
                     pr.TransactionId = Int32.Parse(m.ApplicationData[CheckNumberIdx]);
                 }
-                if (m.ApplicationData.Length > 4 && !string.IsNullOrEmpty(m.ApplicationData[SessionIdIdx]))
+                if (m.ApplicationData.Length > SessionIdIdx && !string.IsNullOrEmpty(m.ApplicationData[SessionIdIdx]))
                 {
                     pr.SessionId = Int32.Parse(m.ApplicationData[SessionIdIdx]);
                     isPreauthorized = true;
@@ -244,7 +244,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 if( forced && res.Approved)
                 {
                     resp.ApplicationData = new[]{
-						    m.ApplicationData[0],
+						    m.ApplicationData[RequestTypeIdx],
 						    "DECLINED",
 						    pr.Amount.ToString("##0.00"),
 						    res.Message ?? "Call PellaRen",
@@ -255,12 +255,12 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 {
                     if (isPreauthorized)
                     {
-                        resp.ApplicationData = new[]{m.ApplicationData[0],"ACK"};
+                        resp.ApplicationData = new[]{m.ApplicationData[RequestTypeIdx],"ACK"};
                     }
                     else
                     {
                         resp.ApplicationData = new[]{
-						    m.ApplicationData[0],
+						    m.ApplicationData[RequestTypeIdx],
 						    res.Approved ? "APPROVED" : "DECLINED",
 						    res.AccountBalance.ToString("##0.00"),
 						    res.Message ?? "Call PellaRen",
@@ -287,11 +287,11 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             TransactionType type;
             try
             {
-                type = (TransactionType)Enum.Parse(typeof(TransactionType), m.ApplicationData[0]);
+                type = (TransactionType)Enum.Parse(typeof(TransactionType), m.ApplicationData[RequestTypeIdx]);
             }
             catch (Exception ex)
             {
-                PurchaseManager.Log("Exception parsing transaction type: {0}: {1}", m.ApplicationData[0], ex);
+                PurchaseManager.Log("Exception parsing transaction type: {0}: {1}", m.ApplicationData[RequestTypeIdx], ex);
                 return null;
             }
             PurchaseManager.Log("{0}: <- ({1}) ", dest, type);
@@ -316,7 +316,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 
         private ISLMessage preauth(ISLMessage m, string dest)
         {
-            string[] nodeIdRfid = m.ApplicationData[1].Split(',');
+            string[] nodeIdRfid = m.ApplicationData[NodeIdRfidIdx].Split(',');
             if( nodeIdRfid.Length != 2 ) throw new ArgumentException("did not get <nodeid>,<rfid> from pos!");
             var req = new PurchaseRequest
             {
@@ -344,7 +344,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             else approvedString = "DECLINED";
 
             resp.ApplicationData = new[]{
-				m.ApplicationData[0],
+				m.ApplicationData[RequestTypeIdx],
 				approvedString,
 				res.PreTransactionBalance.ToString("##0.00"),
 				res.Message ?? "Call PellaRen",
@@ -410,10 +410,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
             TcpClient cl = o as TcpClient;
             if (cl == null) return;
 
-            DateTime lastCheck = DateTime.Now;
             ISLMessage m = null;
-
-            bool connected = true;
 
             string epname = cl.Client.RemoteEndPoint.ToString();
 
@@ -429,7 +426,6 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
                 {
                     while (true)
                     {
-                        lastCheck = DateTime.Now;
                         m = isl.GetMessage(); //wait for a transaction
                         if (m == null) throw new ApplicationException("Incomplete message received, killing connection");
 
