@@ -58,9 +58,9 @@ namespace Micros9700v3Svc
             svc = null;
             return true;
         }
-        private static void SimulateStopHandler(object svc)
+        private static void SimulateStopHandler(Micros9700v3Svc svc)
         {
-            ((Micros9700v3Svc)svc).SimulateStop();
+            svc.SimulateStop();
         }
 
         static ProcessStartInfo GetInstallUtilStartInfo(string[] args, int argsstart, int argslength)
@@ -97,8 +97,7 @@ namespace Micros9700v3Svc
             Environment.CurrentDirectory = Path.GetDirectoryName(typeof(Program).Assembly.Location);
 
             _ctrlHandler = new CtrlHandler(ConsoleEventHandler);
-            IntPtr funcPtr = Marshal.GetFunctionPointerForDelegate(_ctrlHandler);
-            bool handlerSet = SetConsoleCtrlHandler(funcPtr, true);
+            SetConsoleCtrlHandler(Marshal.GetFunctionPointerForDelegate(_ctrlHandler), true);
 
             if (args.Length > 0 && (args[0] == "-i" || args[0] == "-u" || args[0] == "/i" || args[0] == "/u"))
             {
