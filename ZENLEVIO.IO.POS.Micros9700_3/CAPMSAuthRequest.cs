@@ -33,14 +33,14 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 				throw new InvalidOperationException("Too few parameters for CA_REQ message");
 
 			// A copy with masked track and card data is kept for logging, as the batch transfer does.
-			var sanitReply = msg.CreateReply(true);
+			var sanitized = msg.CreateReply(true);
 			var applData = (string[])msg.ApplicationData.Clone();
 			if (applData.Length > Track2Idx)
 				applData[Track2Idx] = CAPMSUtil.SanitizeTrackData(applData[Track2Idx]);
 			if (applData.Length > CardNumberIdx)
 				applData[CardNumberIdx] = CAPMSUtil.SanitizeCardNumber(applData[CardNumberIdx]);
-			sanitReply.ApplicationData = applData;
-			msg.SanitizedVersion = sanitReply;
+			sanitized.ApplicationData = applData;
+			msg.SanitizedVersion = sanitized;
 		}
 
 		string Field(int idx)

@@ -84,15 +84,15 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 
             // A copy with masked track and card data is built for logging, while the raw message
             // keeps the original values for processing.
-            var sanitReply = msg.CreateReply(true);
+            var sanitized = msg.CreateReply(true);
             var applData = (string[])msg.ApplicationData.Clone();
             applData[Track2Idx] = CAPMSUtil.SanitizeTrackData(applData[Track2Idx]);
             applData[CardNumberIdx] = CAPMSUtil.SanitizeCardNumber(applData[CardNumberIdx]);
-            sanitReply.ApplicationData = applData;
+            sanitized.ApplicationData = applData;
 
             // store 'msg' as msg.SanitizedVersion. This will be used by PosServerBase when  
             // it logs the message.
-            msg.SanitizedVersion = sanitReply;
+            msg.SanitizedVersion = sanitized;
         }
 
         /// <summary>

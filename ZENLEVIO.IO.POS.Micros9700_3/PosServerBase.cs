@@ -154,7 +154,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 
 		private string ResolveStoreKey(IMicrosChargeRequest m)
 		{
-			string mid = null;
+			string storeKey = null;
 
 			PurchaseManager.Log(TraceEventType.Verbose,
 				"ResolveStoreKey(): Store Center Number = {0}",
@@ -163,20 +163,20 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 			if (m.StoreCenterNumber != null)
 			{
 				string key = "StoreKey." + m.StoreCenterNumber;
-				mid = ConfigurationManager.AppSettings[key];
+				storeKey = ConfigurationManager.AppSettings[key];
 			}
 
-			if (mid == null)
-				mid = ConfigurationManager.AppSettings["StoreKey"];
+			if (storeKey == null)
+				storeKey = ConfigurationManager.AppSettings["StoreKey"];
 
-			if (mid == null)
+			if (storeKey == null)
 			{
 				PurchaseManager.Log(TraceEventType.Critical,
 					"StoreKey configuration setting not found!");
 				throw new InvalidOperationException();
 			}
 
-			return mid;
+			return storeKey;
 		}
 
 		private PurchaseRequest PreparePurchaseRequest(IMicrosChargeRequest m)
@@ -607,26 +607,26 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 				resp.AuthStatus = CardAuthStatus.ManualRequired;
 			}
 
-			int l = c2 - '0';
-			char[] ap = new char[l];
-			string ac;
+			int codeLength = c2 - '0';
+			char[] codeChars = new char[codeLength];
+			string alphabet;
 			if (c3 == '0')
 			{
-				ac = "0123456789";
+				alphabet = "0123456789";
 			}
 			else if (c3 == '1')
 			{
-				ac = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+				alphabet = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 			}
 			else
 			{
-				ac = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToLowerInvariant();
+				alphabet = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToLowerInvariant();
 			}
-			for (int i = 0; i < l; i++)
+			for (int i = 0; i < codeLength; i++)
 			{
-				ap[i] = ac[r.Next(0, ac.Length)];
+				codeChars[i] = alphabet[r.Next(0, alphabet.Length)];
 			}
-			resp.ApprovalCode = new string(ap);
+			resp.ApprovalCode = new string(codeChars);
 
 			switch (c4)
 			{

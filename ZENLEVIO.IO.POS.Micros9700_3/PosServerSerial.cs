@@ -9,7 +9,7 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
 {
     public class PosServerSerial : PosServerBase
     {
-        Thread _acceptThread;
+        Thread _receiveThread;
         ISLStream islStream;
         SerialPort _port = null;
 
@@ -30,22 +30,22 @@ namespace ZENLEVIO.IO.POS.Micros9700_3
         public override void Start()
         {
             base.Start();
-            _acceptThread = new Thread(receiveThread);
-            _acceptThread.Name = string.Format("Micros9700 v4.0 Serial Port Thread {0}", _config.Address);
-            _acceptThread.IsBackground = true;
-            _acceptThread.Start();
+            _receiveThread = new Thread(receiveThread);
+            _receiveThread.Name = string.Format("Micros9700 v4.0 Serial Port Thread {0}", _config.Address);
+            _receiveThread.IsBackground = true;
+            _receiveThread.Start();
         }
 
         protected override void WaitShutdownComplete()
         {
             base.WaitShutdownComplete();
-            if (_acceptThread != null)
+            if (_receiveThread != null)
             {
                 // Waits ten seconds for the receive loop to exit, then aborts the thread.
-                bool gracefulEnd = _acceptThread.Join(10000);
+                bool gracefulEnd = _receiveThread.Join(10000);
                 if (!gracefulEnd)
                 {
-                    _acceptThread.Abort();
+                    _receiveThread.Abort();
                     PurchaseManager.Log("PosServerSerial: Timed out (10s) waiting for listen thread to die");
                 }
             }
