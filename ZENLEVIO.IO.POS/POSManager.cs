@@ -239,9 +239,9 @@ namespace ZENLEVIO.IO.POS
             }
         }
 
-        void _pm_TransactionComplete(object sender, PurchaseCompleteEventArgs req)
+        void _pm_TransactionComplete(object sender, PurchaseCompleteEventArgs e)
         {
-            TransactionComplete(req);
+            TransactionComplete(e);
         }
 
         /// <summary>
